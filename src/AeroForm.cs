@@ -41,6 +41,7 @@ namespace Windows_Product_Key_Retriever
         private ToolStripMenuItem _SaveToolStripMenuItem;
         private ToolStripMenuItem _SaveTheWIndowsProductKeyToolStripMenuItem;
         private ToolStripMenuItem _PrintMyWindowsProductKeyToolStripMenuItem;
+        private ToolStripMenuItem _PrintMyWindowsProductKeyToolStripMenuItem1;
         private System.Drawing.Printing.PrintDocument _PrintDocument1;
 
         // NOTE: The following procedure is required by the Windows Form Designer
@@ -259,7 +260,31 @@ namespace Windows_Product_Key_Retriever
             }
         }
 
-        internal virtual ToolStripMenuItem PrintMyWindowsProductKeyToolStripMenuItem1 { [DebuggerNonUserCode()] get; [DebuggerNonUserCode()] [MethodImpl(MethodImplOptions.Synchronized)] set; }
+        internal virtual ToolStripMenuItem PrintMyWindowsProductKeyToolStripMenuItem1
+        {
+            [DebuggerNonUserCode()]
+            get
+            {
+                return _PrintMyWindowsProductKeyToolStripMenuItem1;
+            }
+
+            [DebuggerNonUserCode()]
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler aHandler = PrintMyWindowsProductKeyToolStripMenuItem_Click;
+                if (_PrintMyWindowsProductKeyToolStripMenuItem1 != null)
+                {
+                    _PrintMyWindowsProductKeyToolStripMenuItem1.Click -= aHandler;
+                }
+
+                _PrintMyWindowsProductKeyToolStripMenuItem1 = value;
+                if (_PrintMyWindowsProductKeyToolStripMenuItem1 != null)
+                {
+                    _PrintMyWindowsProductKeyToolStripMenuItem1.Click += aHandler;
+                }
+            }
+        }
 
         /// <summary>
         /// The setter moves the PrintPage handler along with the document, as the menu item
@@ -337,7 +362,7 @@ namespace Windows_Product_Key_Retriever
             {
                 if ((I1 + 1) % 6 == 0)
                 {
-                    a[I1] = (int)Interaction.Asc("-");
+                    a[I1] = (int)Strings.Asc("-");
                     Target = Target + "-";
                 }
                 else
@@ -602,6 +627,7 @@ namespace Windows_Product_Key_Retriever
             public HookWindow() : base()
             {
                 var cp = new CreateParams();
+                cp.Caption = "";
                 // Create the actual window
                 CreateHandle(cp);
             }
